@@ -45,3 +45,19 @@ test('the page shows both boxes with their masks and validates them on Submit', 
   assert.strictEqual(await page.getAttribute(box1, 'title'), tip1);
   assert.match(await page.getAttribute(box, 'title'), /^Input mask: 'AA-NN\/NNNN'/);
 });
+
+test('typing puts the separators in place, before and after a postback', async () => {
+  await page.goto(url);
+  await page.type(box1, '1234567890123456');
+  assert.strictEqual(await page.inputValue(box1), '1234-5678-9012-3456');
+  await page.type(box, 'ab12');
+  assert.strictEqual(await page.inputValue(box), 'ab-12');
+  await page.keyboard.press('Backspace');
+  await page.keyboard.press('Backspace');
+  assert.strictEqual(await page.inputValue(box), 'ab');
+  await page.type(box, '123456');
+  await Promise.all([page.waitForNavigation(), page.click('#btnSubmit')]);
+  await page.fill(box1, '');
+  await page.type(box1, '12345');
+  assert.strictEqual(await page.inputValue(box1), '1234-5');
+});

@@ -190,9 +190,14 @@ namespace Controls {
     }
 
     private void RegisterJs() {
+      // One include serves every box on the page.
+      Page.ClientScript.RegisterClientScriptInclude(typeof(MaskTextBox), "MaskTextBox",
+        ResolveUrl("MaskTextBox.js"));
     }
 
     private void Page_Load(object sender, EventArgs e) {
+      // The handlers stay in view state across a postback, so the script must be there too.
+      RegisterJs();
       // This uses the mask and separators set earlier by Initialize(template) or InputMask.
       if (!IsPostBack)
         Initialize();
