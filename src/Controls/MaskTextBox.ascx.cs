@@ -130,7 +130,7 @@ namespace Controls {
         selfFormatValidationRegExOverride.Length == 0)
         Initialize(inputTemplate);
       else
-        Initialize(inputTemplate, false, selfFormatValidationRegExOverride);
+        Initialize(inputTemplate, true, selfFormatValidationRegExOverride);
     }
 
     public void Initialize(string inputTemplate,
