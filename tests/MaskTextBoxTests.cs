@@ -21,6 +21,9 @@ namespace Mtb.Tests {
       box.Initialize("AA-NN/NNNN");
       Assert.Equal("-!2|/!5||[-/]", box.Separators);
       Assert.Equal(@"^\w\w-\d\d/\d\d\d\d$", box.ValidationRegEx);
+      box.Initialize("(NNN) NNN.NNNN");
+      Assert.Matches(box.ValidationRegEx, "(123) 456.7890");
+      Assert.DoesNotMatch(box.ValidationRegEx, "(123) 456x7890");
     }
 
     [Fact]

@@ -177,8 +177,9 @@ namespace Controls {
         //
         // Create the generic regular expression for client validation.
         //
-        string regExp = inputTemplate.Replace(NUMERIC, "\\d").Replace(
-          ALPHANUMERIC, "\\w");
+        // Separators are escaped, so a dot or a bracket in the template matches only itself.
+        string regExp = System.Text.RegularExpressions.Regex.Escape(inputTemplate).Replace(
+          NUMERIC, "\\d").Replace(ALPHANUMERIC, "\\w");
 
         // For "NNNN-NNNN" this gives "^\d\d\d\d-\d\d\d\d$".
         vrxTxInput.ValidationExpression = "^" + regExp + "$";
