@@ -151,10 +151,10 @@ namespace Controls {
 
       // Find the separators
       int i = -1;
-      string timask = string.Empty;
+      string separatorPositions = string.Empty;
       // Build an expression from the template only when validation is on and no override was
       // given.
-      bool selfFormatValidationEnabled2 =
+      bool templateRegExEnabled =
         selfFormatValidationEnabled && selfFormatValidationRegExOverride.Length == 0;
 
       // to the next characters after 'N'(NUMERIC) and 'A' (ALPHANUMERIC)from input template
@@ -165,14 +165,14 @@ namespace Controls {
         // "NNNN-NNNN-NNNN-NNNN" the positions are 4, 9 and 14.
         i = inputTemplate.IndexOf(separator, i + 1);
 
-        timask += string.Format("{0}!{1}{2}",
+        separatorPositions += string.Format("{0}!{1}{2}",
           separator, i, SEPARATOR);
       }
 
       // init separators
-      hdSep.Value = timask + "|[" + separators_all + "]";
+      hdSep.Value = separatorPositions + "|[" + separators_all + "]";
 
-      if (selfFormatValidationEnabled2) {
+      if (templateRegExEnabled) {
 
         //
         // Create the generic regular expression for client validation.
